@@ -123,9 +123,7 @@ namespace PocketPuh
                     // A moon listed twice keeps the weight of its last entry.
                     spawnMoons[moonType] = moonWeight;
                 }
-                // Dictionary has no element formatting, so this logs the type name rather than the
-                // entries.
-                Logger.LogInfo($"Spawn Moons: {spawnMoons}");
+                Logger.LogInfo($"Spawn Moons: {string.Join(", ", spawnMoons)}");
             }
 
             NetworkPrefabs.RegisterNetworkPrefab(itemPrefab.spawnPrefab);
